@@ -1,0 +1,6 @@
+namespace NaraMaxx_Lib.Controller
+{
+    public class clsParams
+    {
+    }
+}
