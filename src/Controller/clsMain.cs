@@ -278,7 +278,7 @@ namespace QuasaLix.Controller
             if (strTemp != null)
                 cOrtakParams.Satis_Modulu_Parametreleri_Irsaliye_Barkodlar_Satir_Olustursun = Convert.ToBoolean(strTemp);
 
-            strTemp = cDatabase.ExecuteDataCell("SELECT PARAM_VALUE FROM " + cSettings.DBName + "..N_ETU_PARAMS WHERE USER_REF = -1 AND PARAM_MODUL = 9 AND PARAM_ID=1");
+            strTemp = cDatabase.ExecuteDataCell("SELECT PARAM_VALUE FROM " + cSettings.DBName + "..N_ETU_PARAMS WHERE USER_REF = -1 AND PARAM_MODUL = 8 AND PARAM_ID=1");
             if (strTemp != null)
                 cOrtakParams.Satis_Modulu_Numaralama_Sablonu_Otomatik_Numara = Convert.ToBoolean(strTemp);
 
@@ -318,7 +318,7 @@ namespace QuasaLix.Controller
             if (strTemp != null)
                 cOrtakParams.Yetkilendirme_Parametreleri_Satis_Siparisi_Kullanabilir = Convert.ToBoolean(strTemp);
 
-            strTemp = cDatabase.ExecuteDataCell("SELECT PARAM_VALUE FROM " + cSettings.DBName + "..N_ETU_PARAMS WHERE USER_REF = -1 AND PARAM_MODUL = 8 AND PARAM_ID=1");
+            strTemp = cDatabase.ExecuteDataCell("SELECT PARAM_VALUE FROM " + cSettings.DBName + "..N_ETU_PARAMS WHERE USER_REF = -1 AND PARAM_MODUL = 7 AND PARAM_ID=1");
             if (strTemp != null)
                 cOrtakParams.Sayim_Malzeme_Fisleri_OzelKodu_OnDegeri = strTemp;
         }
