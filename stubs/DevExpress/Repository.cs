@@ -98,9 +98,12 @@ namespace DevExpress.XtraEditors.Repository
             comboBox.DropDownStyle = TextEditStyle == TextEditStyles.DisableTextEditor ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
             comboBox.Items.AddRange(Items.ToArray());
             comboBox.SelectedItem = value;
+            comboBox.SelectedIndexChanged += (s, e) => changed(comboBox.SelectedItem);
             if (TextEditStyle == TextEditStyles.Standard)
+            {
                 comboBox.Text = Convert.ToString(value);
-            comboBox.TextChanged += (s, e) => changed(comboBox.Text);
+                comboBox.TextChanged += (s, e) => changed(comboBox.Text);
+            }
             return comboBox;
         }
     }

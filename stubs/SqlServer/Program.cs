@@ -4,6 +4,7 @@
 // login and refuses any other as SQL Server does.
 // Usage: dotnet SqlServer.dll <port> <data folder> <user> <password>
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Net;
@@ -70,7 +71,7 @@ class Session
                 else if (type == 0x01)
                     Batch(Encoding.Unicode.GetString(message, BitConverter.ToInt32(message, 0), message.Length - BitConverter.ToInt32(message, 0)), w);
                 else if (type == 0x03)
-                    Error(w, 50000, 16, "Parameterised requests (RPC) are not supported by the stand-in.");
+                    Rpc(message, w);
                 else if (type == 0x06)
                     Done(w, 0x20, 0, 0);
                 Send(reply.ToArray());
@@ -158,10 +159,89 @@ class Session
     }
 
     /// <summary>
+    /// A parameterised command arrives as the RPC sp_executesql (procedure id 10): the statement,
+    /// the parameter declarations, then the parameters, each NVARCHAR or INTN here. The
+    /// parameters keep their @names, which SQLite binds as they are.
+    /// </summary>
+    private void Rpc(byte[] p, BinaryWriter w)
+    {
+        int at = BitConverter.ToInt32(p, 0);
+        if (BitConverter.ToUInt16(p, at) != 0xFFFF || BitConverter.ToUInt16(p, at + 2) != 10)
+        {
+            Error(w, 50000, 16, "Only sp_executesql is supported by the stand-in.");
+            return;
+        }
+        at += 6;
+        List<SqliteParameter> parameters = new List<SqliteParameter>();
+        while (at < p.Length)
+        {
+            string name = Encoding.Unicode.GetString(p, at + 1, p[at] * 2);
+            at += 1 + p[at] * 2 + 1;
+            byte type = p[at++];
+            object value = DBNull.Value;
+            if (type == 0x26)
+            {
+                at++;
+                int length = p[at++];
+                if (length > 0)
+                    value = length == 8 ? BitConverter.ToInt64(p, at) : length == 4 ? BitConverter.ToInt32(p, at) : length == 2 ? BitConverter.ToInt16(p, at) : p[at];
+                at += length;
+            }
+            else if (type == 0xE7)
+            {
+                bool plp = BitConverter.ToUInt16(p, at) == 0xFFFF;
+                at += 7;
+                value = plp ? PlpText(p, ref at) : Text(p, ref at);
+            }
+            else
+            {
+                Error(w, 50000, 16, "Parameter " + name + " has a type (0x" + type.ToString("X2") + ") the stand-in does not take.");
+                return;
+            }
+            parameters.Add(new SqliteParameter(name, value));
+        }
+        if (parameters.Count < 2)
+        {
+            Error(w, 50000, 16, "sp_executesql needs a statement.");
+            return;
+        }
+        string sql = (string)parameters[0].Value;
+        parameters.RemoveRange(0, 2);
+        Batch(sql, w, parameters);
+    }
+
+    private static object Text(byte[] p, ref int at)
+    {
+        int length = BitConverter.ToUInt16(p, at);
+        at += 2;
+        if (length == 0xFFFF)
+            return DBNull.Value;
+        at += length;
+        return Encoding.Unicode.GetString(p, at - length, length);
+    }
+
+    /// <summary>NVARCHAR(max): a u64 total length (all ones for NULL), then chunks ending in 0.</summary>
+    private static object PlpText(byte[] p, ref int at)
+    {
+        bool isNull = BitConverter.ToUInt64(p, at) == ulong.MaxValue;
+        at += 8;
+        if (isNull)
+            return DBNull.Value;
+        MemoryStream text = new MemoryStream();
+        for (int chunk; (chunk = BitConverter.ToInt32(p, at)) > 0; at += chunk)
+        {
+            at += 4;
+            text.Write(p, at, chunk);
+        }
+        at += 4;
+        return Encoding.Unicode.GetString(text.ToArray());
+    }
+
+    /// <summary>
     /// Runs one batch. A statement that fails comes back as a SQL Server error carrying SQLite's
     /// message, and nothing of its partial result is sent.
     /// </summary>
-    private void Batch(string sql, BinaryWriter reply)
+    private void Batch(string sql, BinaryWriter reply, List<SqliteParameter> parameters = null)
     {
         MemoryStream result = new MemoryStream();
         BinaryWriter w = new BinaryWriter(result);
@@ -178,14 +258,18 @@ class Session
                 Done(w, 0, 0xC3, 0);
             else
             using (SqliteCommand command = new SqliteCommand(sql, db))
-            using (SqliteDataReader reader = command.ExecuteReader())
             {
-                do
+                if (parameters != null)
+                    command.Parameters.AddRange(parameters);
+                using (SqliteDataReader reader = command.ExecuteReader())
                 {
-                    if (reader.FieldCount > 0)
-                        ResultSet(reader, w);
-                } while (reader.NextResult());
-                Done(w, (ushort)(reader.RecordsAffected >= 0 ? 0x10 : 0), 0xC3, Math.Max(0, reader.RecordsAffected));
+                    do
+                    {
+                        if (reader.FieldCount > 0)
+                            ResultSet(reader, w);
+                    } while (reader.NextResult());
+                    Done(w, (ushort)(reader.RecordsAffected >= 0 ? 0x10 : 0), 0xC3, Math.Max(0, reader.RecordsAffected));
+                }
             }
             result.WriteTo(reply.BaseStream);
         }
