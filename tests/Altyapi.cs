@@ -50,6 +50,8 @@ namespace QuasaLix.Tests
         public void Dispose()
         {
             process.Kill();
+            process.WaitForExit();
+            Directory.Delete(Klasor, true);
         }
     }
 
