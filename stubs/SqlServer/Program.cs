@@ -61,13 +61,11 @@ class Session
             {
                 MemoryStream reply = new MemoryStream();
                 BinaryWriter w = new BinaryWriter(reply);
+                bool loggedIn = true;
                 if (type == 0x12)
                     w.Write(new byte[] { 0x01, 0x00, 0x06, 0x00, 0x01, 0xFF, 0x02 });
-                else if (type == 0x10 && !Login(message, w))
-                {
-                    Send(reply.ToArray());
-                    break;
-                }
+                else if (type == 0x10)
+                    loggedIn = Login(message, w);
                 else if (type == 0x01)
                     Batch(Encoding.Unicode.GetString(message, BitConverter.ToInt32(message, 0), message.Length - BitConverter.ToInt32(message, 0)), w);
                 else if (type == 0x03)
@@ -75,6 +73,8 @@ class Session
                 else if (type == 0x06)
                     Done(w, 0x20, 0, 0);
                 Send(reply.ToArray());
+                if (!loggedIn)
+                    break;
             }
         }
         catch (IOException)
@@ -145,7 +145,9 @@ class Session
             Error(w, 18456, 14, "Login failed for user '" + user + "'.");
             return false;
         }
-        database = field(68) == "" ? "master" : field(68);
+        database = field(68);
+        if (database == "")
+            database = "master";
         db = new SqliteConnection("Data Source=" + Path.Combine(Program.DataFolder, database + ".db"));
         db.Open();
         w.Write(new byte[] { 0xE3, 0x08, 0x00, 0x07, 0x05, 0x09, 0x04, 0xD0, 0x00, 0x34, 0x00 });
