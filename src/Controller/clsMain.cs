@@ -149,8 +149,12 @@ namespace QuasaLix.Controller
                 lblBilgi.Text = "Tablolar Kontrol Ediliyor...";
                 Application.DoEvents();
                 // The table must exist before OrtakYetkiYukle queries it, and it can only be
-                // created after the connection succeeds.
-                TablolariOlustur();
+                // created after the connection succeeds. TablolariOlustur has already shown its
+                // error, so a failure ends Init here without a second message.
+                if (!TablolariOlustur())
+                {
+                    return false;
+                }
 
                 lblBilgi.Text = "Yekiler Yükleniyor...";
                 Application.DoEvents();
@@ -173,6 +177,10 @@ namespace QuasaLix.Controller
                 // AppName must be set before cSettings.Init runs.
                 cSettings.AppName = AppName;
                 cSettings.Init("", ref hata);
+                if (hata != "")
+                {
+                    throw new Exception("Sistem Ayarları Hatası!");
+                }
                 blnReturn = true;
             }
             catch (Exception ex)
