@@ -11,7 +11,7 @@ using Xunit;
 namespace QuasaLix.Tests
 {
     /// <summary>
-    /// One test a job of ../shared/JOBS.md.
+    /// One test for each thing the program does.
     /// </summary>
     public class IsTestleri : Temel
     {
@@ -20,7 +20,7 @@ namespace QuasaLix.Tests
         }
 
         [Fact]
-        public void Is1_Baslangic_AyarlaraVeLisansaKadarGiderVeOradaDurur()
+        public void Baslangic_AyarlaraVeLisansaKadarGiderVeOradaDurur()
         {
             Label lblBilgi = new Label();
             bool blnSonuc = true;
@@ -44,7 +44,7 @@ namespace QuasaLix.Tests
         }
 
         [Fact]
-        public void Is2_LisansArkasi_TabloyuBirKezOlustururVeKayitliParametreleriYukler()
+        public void LisansArkasi_TabloyuBirKezOlustururVeKayitliParametreleriYukler()
         {
             AyarYaz();
             clsMain cMain = Hazirla();
@@ -71,7 +71,7 @@ namespace QuasaLix.Tests
         }
 
         [Fact]
-        public void Is3_EkranAcilir_SatirlarEditorleriyleVeDegerleriyleGorunur()
+        public void EkranAcilir_SatirlarEditorleriyleVeDegerleriyleGorunur()
         {
             AyarYaz();
             clsMain cMain = Hazirla();
@@ -103,7 +103,7 @@ namespace QuasaLix.Tests
         }
 
         [Fact]
-        public void Is4_Kaydet_HerAnahtaraBirSatirYazarVeGeriOkunur()
+        public void Kaydet_HerAnahtaraBirSatirYazarVeGeriOkunur()
         {
             AyarYaz();
             clsMain cMain = Hazirla();
@@ -139,7 +139,7 @@ namespace QuasaLix.Tests
         }
 
         [Fact]
-        public void Is5_Vazgec_OnaylanmadanKapatmazVeHicbirSeyYazmaz()
+        public void Vazgec_OnaylanmadanKapatmazVeHicbirSeyYazmaz()
         {
             AyarYaz();
             clsMain cMain = Hazirla();
@@ -154,7 +154,7 @@ namespace QuasaLix.Tests
         }
 
         [Fact]
-        public void Is6_DigerEkranlarinCagrilari()
+        public void DigerEkranlarinCagrilari()
         {
             AyarYaz();
             clsMain cMain = Hazirla();

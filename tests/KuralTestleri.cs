@@ -9,7 +9,7 @@ using Xunit;
 namespace QuasaLix.Tests
 {
     /// <summary>
-    /// The rules, branches and error paths that the jobs rest on.
+    /// The rules, branches and error paths that those tests rest on.
     /// </summary>
     public class KuralTestleri : Temel
     {
