@@ -160,7 +160,7 @@ namespace QuasaLix.View
 
 
             // Sorting is set before the object is bound.
-            pgcOrtakParameters.OptionsBehavior.PropertySort = true? DevExpress.XtraVerticalGrid.PropertySort.Alphabetical : DevExpress.XtraVerticalGrid.PropertySort.Categorized; 
+            pgcOrtakParameters.OptionsBehavior.PropertySort = DevExpress.XtraVerticalGrid.PropertySort.Alphabetical; 
             pgcOrtakParameters.Refresh();
             // The rows are rebuilt from the bound object's public properties, so each row exists
             // only for a property that has one.

@@ -11,7 +11,7 @@ using DevExpress.XtraVerticalGrid.Rows;
 
 namespace DevExpress.XtraVerticalGrid
 {
-    public enum PropertySort { NoSort, Alphabetical, Categorized }
+    public enum PropertySort { NoSort, Alphabetical }
 
     public enum TreeButtonStyle { Default, ExplorerBar, TreeView }
 
